@@ -32,6 +32,7 @@ public class AdManager : MonoBehaviour
         request2 = new AdRequest.Builder().Build();
         rewardBasedVideo.LoadAd(request2, RewardVideoAdId);
         rewardBasedVideo.OnAdRewarded+=HandleRewardBasedVideoRewarded;
+        rewardBasedVideo.OnAdClosed+=HandleRewardBasedVideoClosed;
         Debug.Log("LOAD");
         RequestBanner();
     }
@@ -43,16 +44,17 @@ public class AdManager : MonoBehaviour
         if(Givehim)
         {
             print("player is rewarded");
+            Givehim = false;
         }
     }
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        // Nothing here sets this back to false.
         Givehim = true;
     }
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
     {
+        rewardBasedVideo.LoadAd(request2, RewardVideoAdId);
     }
     
     /// <summary>

@@ -1,0 +1,5 @@
+namespace Reg.Protocol;
+
+public enum AppEventType { EnterLevel, Win }
+
+public class AppEvent<T> { public T Data; }
