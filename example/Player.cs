@@ -37,11 +37,13 @@ public static class Player {
             case "close": dialog?.OnCloseClicked(); break;
         }
         Send("Update");
-        Input.PressedKey = KeyCode.None;
+        Input.PressedKey = default;
     }
 
     private static void Send(string message, params object[] args) {
         Ads.gameObject.SendMessage(message, args);
-        Game.gameObject.SendMessage(message, args);
+        if (GameObject.Scene.Contains(Game.gameObject)) {
+            Game.gameObject.SendMessage(message, args);
+        }
     }
 }

@@ -40,22 +40,19 @@ public record ToolVO(int Id);
 public record DramaVO(string Tag);
 
 public static class GameData {
-    private static readonly LevelVO[] levels = { new(0, null), new(1, "escape"), new(2, "door") };
-
+    private static readonly LevelVO[] levels = { new(0, "escape"), new(1, "escape"), new(2, "door") };
     public static LevelVO GetLevelInfoById(int order) { return levels[order]; }
     public static bool IsLastLevel(int order) { return order == levels.Length - 1; }
 }
 
 public static class ObjectManager {
     private static readonly ToolVO[] tools = { new(1), new(2) };
-
     public static int GetToolId(int levelOrder) { return GameData.GetLevelInfoById(levelOrder).GoalToolId; }
     public static ToolVO GetToolVoById(int id) { return Array.Find(tools, tool => tool.Id == id); }
 }
 
 public static class DramaManager {
     private static readonly DramaVO[] dramas = { new("escape") };
-
     public static DramaVO GetDramaVoByTag(string tag) { return Array.Find(dramas, drama => drama.Tag == tag); }
 
     public static void ShowDramaAnimDialog(DramaContext context, Action onFinished) { DialogManager.ShowDialog(DialogType.DramaAnimDialog, context, DialogShowOption.STACK); }

@@ -11,13 +11,17 @@ public class Reward : EventArgs { }
 public enum AdSize { SmartBanner }
 public enum AdPosition { Bottom }
 
-public class InterstitialAd {
-    public static InterstitialAd OnScreen;
-    private bool loaded;
+public class Ad {
+    protected bool loaded;
     public event EventHandler OnAdClosed;
+    public bool IsLoaded() { return loaded; }
+    protected void Closed() { OnAdClosed(this, EventArgs.Empty); }
+}
+
+public class InterstitialAd : Ad {
+    public static InterstitialAd OnScreen;
     public InterstitialAd(string adUnitId) { }
     public void LoadAd(AdRequest request) { loaded = true; }
-    public bool IsLoaded() { return loaded; }
 
     public void Show() {
         loaded = false;
@@ -27,23 +31,20 @@ public class InterstitialAd {
 
     public void Close() {
         OnScreen = null;
-        OnAdClosed(this, EventArgs.Empty);
+        Closed();
     }
 }
 
-public class RewardBasedVideoAd {
+public class RewardBasedVideoAd : Ad {
     public static readonly RewardBasedVideoAd Instance = new();
-    private bool loaded;
     public event EventHandler<Reward> OnAdRewarded;
-    public event EventHandler OnAdClosed;
     public void LoadAd(AdRequest request, string adUnitId) { loaded = true; }
-    public bool IsLoaded() { return loaded; }
 
     public void Show() {
         loaded = false;
         Console.WriteLine("rewarded video watched to its end");
         OnAdRewarded(this, new Reward());
-        OnAdClosed(this, EventArgs.Empty);
+        Closed();
     }
 }
 

@@ -11,7 +11,6 @@ public class Object {
     public static void Destroy(GameObject obj) {
         DontDestroyOnLoad(obj);
         obj.SendMessage("OnDestroy");
-        obj.component = null;
     }
 
     public static void DontDestroyOnLoad(GameObject obj) { GameObject.Scene.Remove(obj); }
@@ -20,7 +19,7 @@ public class Object {
 public class GameObject : Object {
     public static readonly List<GameObject> Scene = new();
     private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-    internal Component component;
+    private Component component;
     private readonly string name;
 
     public GameObject(string name) {
@@ -57,7 +56,7 @@ public static class PlayerPrefs {
     public static void Save() { File.WriteAllLines(FileName, prefs.Select(pair => pair.Key + "=" + pair.Value)); }
 }
 
-public enum KeyCode { None, Escape }
+public enum KeyCode { Escape = 27 }
 
 public static class Input {
     public static KeyCode PressedKey;

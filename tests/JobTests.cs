@@ -60,17 +60,18 @@ public class JobTests {
     [Fact]
     public void PauseAndQuitSave() {
         File.Delete("playerprefs.txt");
-        Assert.Equal(1, Count("Showed", "pause"));
-        CPlayerPrefs.SetBool("quit", File.Exists("playerprefs.txt"));
+        Assert.Equal(1, Count("Showed", "resume", "pause"));
+        File.Move("playerprefs.txt", "paused.txt", true);
         Player.Frame("quit");
-        Assert.Contains("quit=1", File.ReadAllText("playerprefs.txt"));
+        Assert.True(File.Exists("playerprefs.txt"));
     }
 
     [Theory]
     [InlineData("rate later", "later", 0)]
-    [InlineData("rate", "", -1)]
+    [InlineData("rate", "", 1)]
     public void Submit(string rate, string key, int saved) {
+        PlayerPrefs.SetInt(key, 1);
         Assert.Equal(1, Count("YOUR_APP_PACKAGE_NAME\nevent rate_dialog submit ", rate, "submit", "submit"));
-        Assert.Equal(saved, PlayerPrefs.GetInt(key, -1));
+        Assert.Equal(saved, PlayerPrefs.GetInt(key, 0));
     }
 }
