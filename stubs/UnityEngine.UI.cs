@@ -2,8 +2,7 @@
 namespace UnityEngine.UI;
 
 public class Text : Component {
-    private string value;
-    public string text { get { return value; } set { Debug.Log(this.value = value); } }
+    public string text { set { Debug.Log(value); } }
 }
 
 public class Image : Component { }
