@@ -90,7 +90,6 @@ public class AdManager : MonoBehaviour
             this.interstitialAd.Show();
             print("Interstitial Loaded and Showed");
             request = new AdRequest.Builder().Build();
-            interstitialAd.LoadAd(request);
         }
         else
         {
@@ -115,6 +114,7 @@ public class AdManager : MonoBehaviour
     }
     void Interstitial_onAdClosed(object sender,EventArgs e)
     {
+        interstitialAd = new InterstitialAd(InterstitialAdId);
         interstitialAd.LoadAd(request);
         print("interstitial is closed");
         InterstitialLoaded = false;

@@ -23,6 +23,7 @@ public class JobTests {
     [InlineData("player is rewarded", 2, "reward", "", "reward", "")]
     [InlineData("active: False\nscene Home loaded\nevent game back_key ", 1, "back")]
     [InlineData("Showed", 1, "back", "back", "win", "pause")]
+    [InlineData("Showed", 2, "win", "pause", "closead", "win")]
     [InlineData("Play?\nRateUsDialogContext { Key = later } shown, 2 open", 1, "win", "rate later")]
     [InlineData("click\nevent rateussubmit 0 \nevent rate_dialog close ", 1, "rate later", "close", "close")]
     public void LinesPrint(string text, int times, params string[] lines) { Assert.Equal(times, Count(text, lines)); }
