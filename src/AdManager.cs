@@ -7,7 +7,7 @@ public class AdManager : MonoBehaviour
     private RewardBasedVideoAd rewardBasedVideo;
     private const string InterstitialAdId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
     private const string RewardVideoAdId = "YOUR_REWARDED_VIDEO_AD_UNIT_ID";
-    public bool InterstitialLoaded, IntersititialClosed;
+    public bool InterstitialLoaded, InterstitialClosed;
     AdRequest request, request2;
     public static AdManager Instance { get; set; } 
     void Awake()
@@ -118,6 +118,6 @@ public class AdManager : MonoBehaviour
         interstitialAd.LoadAd(request);
         print("interstitial is closed");
         InterstitialLoaded = false;
-        IntersititialClosed = true;
+        InterstitialClosed = true;
     }
 }

@@ -40,7 +40,7 @@ public class JobTests {
         Player.Frame("win");
         Assert.True(Player.Ads.InterstitialLoaded);
         Player.Frame("closead");
-        Assert.True(Player.Ads.IntersititialClosed && !Player.Ads.InterstitialLoaded);
+        Assert.True(Player.Ads.InterstitialClosed && !Player.Ads.InterstitialLoaded);
     }
 
     [Fact]
