@@ -60,7 +60,7 @@ public class AdManager : MonoBehaviour
     /// <summary>
     /// ShowRewardVideo shows nothing unless this is true.
     /// </summary>
-    public bool isloadreward()
+    public bool IsRewardVideoLoaded()
     {
         if (this.rewardBasedVideo.IsLoaded())
         {
