@@ -106,9 +106,7 @@ public class AdManager : MonoBehaviour
     {
         BannerView bannerView = new BannerView("YOUR_BANNER_AD_UNIT_ID", AdSize.SmartBanner, AdPosition.Bottom);
 
-        AdRequest request = new AdRequest.Builder().Build();
-
-        bannerView.LoadAd(request);
+        bannerView.LoadAd(new AdRequest.Builder().Build());
         bannerView.Show();
         Debug.Log("BANNER");
     }
