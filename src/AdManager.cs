@@ -8,7 +8,7 @@ public class AdManager : MonoBehaviour
     private const string InterstitialAdId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
     private const string RewardVideoAdId = "YOUR_REWARDED_VIDEO_AD_UNIT_ID";
     public bool InterstitialLoaded, InterstitialClosed;
-    AdRequest request, request2;
+    AdRequest request, rewardRequest;
     public static AdManager Instance { get; set; } 
     void Awake()
     {
@@ -29,8 +29,8 @@ public class AdManager : MonoBehaviour
         request= new AdRequest.Builder().Build();
         interstitialAd.LoadAd(request);
         rewardBasedVideo = RewardBasedVideoAd.Instance;
-        request2 = new AdRequest.Builder().Build();
-        rewardBasedVideo.LoadAd(request2, RewardVideoAdId);
+        rewardRequest = new AdRequest.Builder().Build();
+        rewardBasedVideo.LoadAd(rewardRequest, RewardVideoAdId);
         rewardBasedVideo.OnAdRewarded+=HandleRewardBasedVideoRewarded;
         rewardBasedVideo.OnAdClosed+=HandleRewardBasedVideoClosed;
         Debug.Log("LOAD");
@@ -54,7 +54,7 @@ public class AdManager : MonoBehaviour
     }
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
     {
-        rewardBasedVideo.LoadAd(request2, RewardVideoAdId);
+        rewardBasedVideo.LoadAd(rewardRequest, RewardVideoAdId);
     }
     
     /// <summary>
