@@ -3,11 +3,11 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class JobTests {
+public class GameTests {
     private readonly MessageTracking tracking = new("game", new("home", null));
     private readonly StringWriter output = new();
 
-    public JobTests() {
+    public GameTests() {
         UnityEngine.SceneManagement.SceneManager.LoadScene("Game");
         AdManager.Instance = null;
         Console.SetOut(output);
